@@ -1,0 +1,127 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+/// <summary>
+/// Hides scene objects while the baking hint animation plays, then replays the hint after an idle
+/// wait; it plays once per enable and stops waiting once baking starts.
+/// </summary>
+public class BakingTutorial : MonoBehaviour
+{
+    [Header("Obejcts to hide while animation is running")]
+    public GameObject obj1;
+    public GameObject obj2;
+    public GameObject obj3;
+    public GameObject obj4;
+    public GameObject obj5;
+    public Transform heaters;
+    public Transform OnOff;
+    public Transform temperature;
+    public Vector3 startPos;
+    public Transform pointOfPizza;
+    public bool stopTutorial = false;
+    public int counter = 0;
+    public bool bakingStartedStopTutorial = false;
+    public GameObject buttonClock;
+    public bool tutorialPlaying = false;
+    bool alreadyPlayed = false;
+    public bool tuorialInThisSceneEnabled = true;
+    void Start()
+    {
+        startPos = gameObject.transform.position;
+        // The first hint waits only one second; later replays go through waitFor7Sec after
+        // ShowElements.
+        StartCoroutine("waitFor1Sec");
+
+    }
+
+    private void Update()
+    {
+     
+    }
+
+    /// <summary>
+    /// Locks the clock button so baking cannot start while the hint animation covers the scene.
+    /// </summary>
+    public void HideElements()
+    {
+        tutorialPlaying = true;
+        buttonClock.GetComponent<Button>().interactable = false;
+        obj1.active = false;
+        obj2.active = false;
+        obj3.active = false;
+        obj4.active = false;
+        obj5.active = false;
+
+    }
+    public void ShowElements()
+    {
+        tutorialPlaying = false;
+        buttonClock.GetComponent<Button>().interactable = true;
+        obj1.active = true;
+        obj2.active = true;
+        obj3.active = true;
+        obj4.active = true;
+        obj5.active = true;
+        GetComponent<Animator>().Play("def");
+        // Stops any pending wait before starting a new one, so only one countdown runs at a time.
+        StopAllCoroutines();
+        // StartCoroutine fails on an inactive object, hence the active check.
+        if(gameObject.active)StartCoroutine("waitFor7Sec");
+
+    }
+
+    IEnumerator waitFor7Sec()
+    {
+        if (tuorialInThisSceneEnabled)
+        {
+            // alreadyPlayed is set by whichever wait runs first and is never cleared here, so
+            // after the one-second wait has run, this seven-second wait plays nothing.
+            if (!alreadyPlayed)
+            {
+                alreadyPlayed = true;
+                counter = 0;
+
+                while (counter < 7)
+                {
+                    // Once baking starts, StopAllCoroutines ends this loop together with every
+                    // other coroutine on this object.
+                    if (!bakingStartedStopTutorial)
+                    {
+                        yield return new WaitForSeconds(1);
+                        counter++;
+                    }
+                    else StopAllCoroutines();
+                }
+                // Re-checked after the wait because the scene flag can be switched off during the
+                // countdown.
+                if (tuorialInThisSceneEnabled) GetComponent<Animator>().Play("action");
+
+            }
+        }
+    }
+    IEnumerator waitFor1Sec()
+    {
+        if (tuorialInThisSceneEnabled)
+        {
+            if (!alreadyPlayed)
+            {
+                alreadyPlayed = true;
+                counter = 0;
+
+                while (counter < 1)
+                {
+                    if (!bakingStartedStopTutorial)
+                    {
+                        yield return new WaitForSeconds(1);
+                        counter++;
+                    }
+                    else StopAllCoroutines();
+                }
+                if (tuorialInThisSceneEnabled) GetComponent<Animator>().Play("action");
+
+            }
+        }
+    }
+}
