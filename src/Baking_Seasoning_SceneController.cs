@@ -317,7 +317,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour {
                         {
                             egg.GetComponent<Image>().sprite = bakedEggSprite;
                         }
-                        GameMenager.instance.pizza.bakedOption = BakedOption.松软;
+                        GameMenager.instance.pizza.bakedOption = BakedOption.Medium;
                     }
                     if (i > 8 && !spriteChanged2)
                     {
@@ -342,7 +342,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour {
                         {
                             egg.GetComponent<Image>().sprite = bakedEggSprite;
                         }
-                        GameMenager.instance.pizza.bakedOption = BakedOption.坚硬;
+                        GameMenager.instance.pizza.bakedOption = BakedOption.High;
                     }
                     // i only reaches 12 because changeTime resets timerSet to 0 when it hits 12,
                     // so this never triggers; the end of the loop also shows the forward button.

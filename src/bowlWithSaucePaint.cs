@@ -127,6 +127,7 @@ public class bowlWithSaucePaint : MonoBehaviour,
         if (col.gameObject.name == "Plate")
         {
             sauceImage.active = true;
+            GameMenager.instance.pizza.putSauceOnPizza = true;
             // The pouring sound plays only when both music and sound are on.
             if (SoundManager.musicOn == 1 && SoundManager.soundOn == 1)
                 GetComponent<AudioSource>().enabled = true;

@@ -1,0 +1,4 @@
+/// <summary>
+/// Kind of item a video reward unlocks.
+/// </summary>
+public enum UnlockType { cheese, topping, seasoning }
