@@ -26,14 +26,14 @@ namespace UnityEngine
 
         /// <summary>A field the engine saves: public or [SerializeField], not static, readonly or [NonSerialized].</summary>
         internal static bool IsSerialized(FieldInfo f) =>
-            !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsNotSerialized &&
+            !f.IsStatic && !f.IsInitOnly && !f.IsLiteral && !f.IsDefined(typeof(NonSerializedAttribute), false) &&
             (f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && SerializableType(f.FieldType);
 
         static IEnumerable<FieldInfo> CopiedFields(Type t)
         {
             for (; t != null && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(Fields))
-                    if (t.Assembly == Engine ? !f.IsNotSerialized && !f.IsStatic && !f.IsInitOnly : IsSerialized(f))
+                    if (t.Assembly == Engine ? !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsStatic && !f.IsInitOnly : IsSerialized(f))
                         yield return f;
         }
 
