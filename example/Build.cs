@@ -99,6 +99,18 @@ namespace PizzaHost
             return (canvas, menu);
         }
 
+        /// <summary>The order sheet of a cooking scene: OrderBook (child 0 Text) shown at its point by the recipe button.</summary>
+        public static void OrderSheet(GameObject canvas)
+        {
+            GameObject sheet = UI("OrderBook", canvas, 900, 0, 600, 700).Inactive();
+            UI("text", sheet, 0, 0, 550, 600).Txt();
+            UI("close", sheet, 250, 300, 80, 80);
+            OrderBook book = sheet.AddComponent<OrderBook>();
+            book.point = UI("recipePoint", canvas, 0, 200, 10, 10).transform;
+            sheet.Child(1).Btn(book, "Hide");
+            UI("recipe", canvas, -450, 850, 120, 120).Btn(book, "Show");
+        }
+
         public static T[] Array<T>(params T[] items) => items;
         public static System.Collections.Generic.List<T> List<T>(params T[] items) => items.ToList();
     }

@@ -2,9 +2,7 @@ namespace PizzaHost
 {
     public static partial class Scenes
     {
-        public static void MakeDoughPrefabs() { }
         public static void MakeToppingPrefabs() { }
-        public static void MakeDough() { }
         public static void MakeSauce() { }
         public static void PaintWithSauce() { }
         public static void CheesesAndToppings() { }

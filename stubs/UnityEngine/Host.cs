@@ -66,19 +66,24 @@ namespace EngineHost
         public static void Wire(UnityEvent e, UnityEngine.Object target, string method, UnityEngine.Object argument = null) =>
             e.calls.Add(new PersistentCall { target = target, method = method, argument = argument });
 
-        /// <summary>Finds an object by path among all scene objects, inactive ones included.</summary>
+        /// <summary>
+        /// Finds an object by path among all scene objects, inactive ones included (active ones
+        /// first); a part "#N" stands for the N-th child, where siblings share a name.
+        /// </summary>
         public static GameObject FindAny(string path)
         {
-            GameObject active = GameObject.Find(path);
-            if (active != null) return active;
             string[] parts = path.Trim('/').Split('/');
-            return Runtime.All(false).FirstOrDefault(g =>
-            {
-                Transform t = g.transform;
-                for (int i = parts.Length - 1; i >= 0; i--, t = t.parent)
-                    if (t == null || t.gameObject.name != parts[i]) return false;
-                return true;
-            });
+            foreach (bool activeOnly in new[] { true, false })
+                foreach (GameObject start in Runtime.All(activeOnly).Where(g => g.name == parts[0]))
+                {
+                    Transform t = start.transform;
+                    for (int i = 1; i < parts.Length && t != null; i++)
+                        t = parts[i].StartsWith("#") && int.TryParse(parts[i].Substring(1), out int n)
+                            ? (n < t.childCount ? t.GetChild(n) : null)
+                            : t.children.FirstOrDefault(c => c.gameObject.name == parts[i] && (!activeOnly || c.gameObject.activeSelf));
+                    if (t != null) return t.gameObject;
+                }
+            return null;
         }
 
         public static Vector3 ScreenOf(Vector3 world) => Camera.WorldToScreen(world);
