@@ -32,8 +32,7 @@ namespace PizzaHost
             slot.Img();
             slot.Audio();
             slot.Box(120, 120);
-            slot.Anim("action:0.1:startSound", "action:0.8:fillBowl", "action:1.2:stopSound", "action:1.5:goBack",
-                "oregano:0.1:startSound", "oregano:0.8:fillBowl", "oregano:0.9:fillWithOregano", "oregano:1.2:stopSound", "oregano:1.5:goBack");
+            slot.Anim("action:0.1:startSound", "action:0.8:fillBowl", "action:1.2:stopSound", "action:1.5:goBack");
             slot.GetComponent<Animator>().enabled = false;
             slot.AddComponent<IngridientDragController>();
             return slot;
