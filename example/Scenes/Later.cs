@@ -2,8 +2,6 @@ namespace PizzaHost
 {
     public static partial class Scenes
     {
-        public static void MakeToppingPrefabs() { }
-        public static void CheesesAndToppings() { }
         public static void BakeAndSeasonings() { }
         public static void Deliver() { }
     }
