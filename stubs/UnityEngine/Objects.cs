@@ -11,6 +11,8 @@ namespace UnityEngine
 {
     public class Object
     {
+        static int lastId;
+        internal readonly int id = ++lastId;
         internal bool destroyed;
         string objectName = "";
         public virtual string name { get => objectName; set => objectName = value; }

@@ -216,7 +216,7 @@ namespace UnityEngine
                 {
                     Collider2D a = colliders[i], b = colliders[j];
                     if (a.gameObject == b.gameObject || IsAncestor(a.transform, b.transform) || IsAncestor(b.transform, a.transform)) continue;
-                    if (a.Overlaps(b)) now.Add((a, b));
+                    if (a.Overlaps(b)) now.Add(a.id < b.id ? (a, b) : (b, a));
                 }
             foreach (var (a, b) in now.Where(p => !overlaps.Contains(p)).ToList())
             {
