@@ -106,6 +106,7 @@ namespace PizzaHost
             UI("text", sheet, 0, 0, 550, 600).Txt();
             UI("close", sheet, 250, 300, 80, 80);
             OrderBook book = sheet.AddComponent<OrderBook>();
+            sheet.AddComponent<Myinsert>();
             book.point = UI("recipePoint", canvas, 0, 200, 10, 10).transform;
             sheet.Child(1).Btn(book, "Hide");
             UI("recipe", canvas, -450, 850, 120, 120).Btn(book, "Show");
