@@ -91,7 +91,7 @@ namespace PizzaHost
             c.checkedImage.Img(Data.Sprite("check"));
             c.seassoningTutorial = UI("seassoningTutorial", season, 0, 0, 120, 120);
             c.seassoningTutorial.Img(Data.Sprite("hand"));
-            c.seassoningTutorial.Anim();
+            c.seassoningTutorial.Anim("action:3:startCourAgain");
             c.seassoningTutorial.AddComponent<CheeseTutorial>();
             UI("next", season, 400, -850, 160, 120).Btn(c, "NextScene");
 

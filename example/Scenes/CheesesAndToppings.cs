@@ -70,7 +70,7 @@ namespace PizzaHost
             c.checkedImage = UI("checkedImage", tp, 0, 0, 60, 60);
             c.checkedImage.Img(Data.Sprite("check"));
             c.TutorialTopping = UI("TutorialTopping", tp, 0, 0, 120, 120);
-            c.TutorialTopping.Anim();
+            c.TutorialTopping.Anim("action:3:startCounterAgain");
             UI("hand", c.TutorialTopping, 0, 0, 120, 120).Inactive().Img(Data.Sprite("hand"));
             UI("arrow", c.TutorialTopping, 0, 0, 60, 60).Inactive().Img(Data.Sprite("arrow"));
             c.TutorialTopping.AddComponent<ToppingTutorial>();
@@ -92,7 +92,7 @@ namespace PizzaHost
             }
             c.TutorialCheeses = UI("TutorialCheeses", cp, 0, 0, 120, 120);
             c.TutorialCheeses.Img(Data.Sprite("hand"));
-            c.TutorialCheeses.Anim();
+            c.TutorialCheeses.Anim("action:3:startCourAgain");
             c.TutorialCheeses.AddComponent<CheeseTutorial>();
 
             c.PopUpVideo = UI("PopUpVideo", canvas.transform.Find("PopUps").gameObject, 0, 0, 800, 600).Inactive();

@@ -64,7 +64,7 @@ namespace PizzaHost
             GameObject panel = UI(panelName, parent).Inactive();
             GameObject hint = UI("LadleTutorial", panel, 0, 0, 120, 120);
             hint.Img(Data.Sprite("hand")).enabled = false;
-            hint.Anim();
+            hint.Anim("ladleMixing:3:goBackAndWait7Sec");
             UI("arrow", hint, 0, 0, 60, 60).Inactive();
             LadleTutorial t = hint.AddComponent<LadleTutorial>();
             t.image = hint.GetComponent<Image>();
