@@ -13,7 +13,6 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get; internal set; }
-        public static float time => Runtime.time;
     }
 
     public static class Screen
@@ -113,15 +112,11 @@ namespace UnityEngine
         public Color GetPixel(int x, int y) => pixels[y * width + x];
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
         public Color[] GetPixels() => (Color[])pixels.Clone();
-        public void SetPixels(Color[] c) => Array.Copy(c, pixels, pixels.Length);
         public void Apply() { }
     }
 
-    public class AudioClip : Object { }
-
     public class AudioSource : Behaviour
     {
-        public AudioClip clip;
         public bool loop;
         bool playing;
         /// <summary>How many times this source has started to play; the host shows it.</summary>

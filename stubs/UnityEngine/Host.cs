@@ -54,8 +54,10 @@ namespace EngineHost
 
         public static void LoadScene(int index) => Runtime.LoadNow(index);
         public static void Step() => Runtime.Step(FrameTime);
-        public static void Frames(int n) { for (int i = 0; i < n; i++) Step(); }
-        public static void Seconds(float s) => Frames((int)Math.Ceiling(s / FrameTime - 1e-4));
+        public static void Seconds(float s)
+        {
+            for (int i = (int)Math.Ceiling(s / FrameTime - 1e-4); i > 0; i--) Step();
+        }
 
         public static void AddClipEvent(Animator animator, string state, float time, string method) =>
             animator.events.Add(new ClipEvent { state = state, time = time, method = method });
@@ -86,8 +88,6 @@ namespace EngineHost
             return null;
         }
 
-        public static Vector3 ScreenOf(Vector3 world) => Camera.WorldToScreen(world);
-        public static bool Contains(RectTransform rect, Vector3 world) => rect.Contains(world);
 
         static void Handlers<T>(GameObject go, Action<T> send) where T : class
         {

@@ -54,11 +54,9 @@ namespace UnityEngine
             get => Quaternion.Euler(0, 0, worldAngle);
             set => localAngle = value.eulerAngles.z - (parentValue == null ? 0 : parentValue.worldAngle);
         }
-        public Quaternion localRotation { get => Quaternion.Euler(0, 0, localAngle); set => localAngle = value.eulerAngles.z; }
         public Vector3 eulerAngles => rotation.eulerAngles;
         public Vector3 up
         {
-            get => Turn(new Vector3(0, 1, 0), worldAngle);
             set => rotation = Quaternion.Euler(0, 0, (float)(Math.Atan2(-value.x, value.y) * 180.0 / Math.PI));
         }
         public void Rotate(float x, float y, float z) => localAngle += z;
@@ -113,13 +111,5 @@ namespace UnityEngine
     public class RectTransform : Transform
     {
         public Vector2 sizeDelta = new Vector2(100, 100);
-
-        /// <summary>True when the world point lies inside this rectangle (pivot in the middle).</summary>
-        internal bool Contains(Vector3 p)
-        {
-            Vector3 s = lossyScale, c = position;
-            float hw = Math.Abs(sizeDelta.x * s.x) / 2, hh = Math.Abs(sizeDelta.y * s.y) / 2;
-            return p.x >= c.x - hw && p.x <= c.x + hw && p.y >= c.y - hh && p.y <= c.y + hh;
-        }
     }
 }
