@@ -7,7 +7,6 @@ public class MenuTests
 {
     const string Menu = "wait 8";
 
-    static string Prefs() => Path.Combine(Path.GetTempPath(), "pizza-" + System.Guid.NewGuid() + ".prefs");
 
     [Fact]
     public void TheRecipeButtonTogglesTheOrderSheetAtItsPoint()
@@ -28,7 +27,7 @@ public class MenuTests
     [Fact]
     public void TheSixthStartOpensTheRatePromptAndResetsTheCount()
     {
-        string prefs = Prefs();
+        string prefs = Play.TempPrefs();
         for (int start = 1; start <= 6; start++)
         {
             Play.Start(prefs);
@@ -82,7 +81,7 @@ public class MenuTests
     [Fact]
     public void TheSoundButtonTurnsAllSoundOffAcrossAStartAndOnAgain()
     {
-        string prefs = Prefs();
+        string prefs = Play.TempPrefs();
         Play.Start(prefs);
         Play.Run(Menu);
         Assert.True(SoundManager.Instance.menuMusic.isPlaying);

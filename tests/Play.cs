@@ -24,6 +24,9 @@ public static class Play
         foreach (string line in lines) Commands.Run(line);
     }
 
+    /// <summary>A fresh prefs file name, for runs that restart the app with the same prefs.</summary>
+    public static string TempPrefs() => System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pizza-" + System.Guid.NewGuid() + ".prefs");
+
     public static GameObject Find(string path) => Engine.FindAny(path);
     public static string Show(string path) => Commands.Show(path, Find(path));
 

@@ -9,12 +9,11 @@ public class UnlockTests
     const string Locked = "Canvas/doughType/DoughTypes/#2/choose";
     const string OtherLocked = "Canvas/doughType/DoughTypes/#3/choose";
 
-    static string Prefs() => Path.Combine(Path.GetTempPath(), "pizza-" + System.Guid.NewGuid() + ".prefs");
 
     [Fact]
     public void AWatchedVideoUnlocksOnlyTheDoughThatAskedForIt()
     {
-        string prefs = Prefs();
+        string prefs = Play.TempPrefs();
         Play.Start(prefs);
         Play.ToOrder();
         Play.Run("click Canvas/order/takeOrder", "wait 3.5", "reward");
@@ -42,7 +41,7 @@ public class UnlockTests
     [Fact]
     public void TheUnlockAllPurchaseStaysUnpaidUntilBuySuccess()
     {
-        string prefs = Prefs();
+        string prefs = Play.TempPrefs();
         Play.Start(prefs);
         Play.Run("wait 8", "click Canvas/unlockAll", "wait 1");
         Assert.False(Engine.Prefs.ContainsKey("lockall"));

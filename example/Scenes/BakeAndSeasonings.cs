@@ -70,8 +70,7 @@ namespace PizzaHost
             bt.OnOff = c.startTimeBtn.transform;
             bt.temperature = c.temperatureBtn.transform;
             UI("DownSide", canvas, 0, -900, 1080, 100).Audio();
-            UI("pizzaCollider", canvas, 0, 100, 450, 450).Box(450, 450);
-            canvas.transform.Find("pizzaCollider").gameObject.AddComponent<puttingToppingsOrCheesesOnPizza>();
+            PizzaCollider(canvas);
 
             GameObject season = c.panelSeasoning = UI("panelSeasoning", canvas, 0, 0, 1080, 1920).Inactive();
             UI("PointForPizzaSeasonings", season, 0, 100, 10, 10);
@@ -95,9 +94,7 @@ namespace PizzaHost
             c.seassoningTutorial.AddComponent<CheeseTutorial>();
             UI("next", season, 400, -850, 160, 120).Btn(c, "NextScene");
 
-            c.popUpVideo = UI("PopUpVideo", canvas.transform.Find("PopUps").gameObject, 0, 0, 800, 600).Inactive();
-            c.popUpVideo.Anim();
-            c.popUpVideo.AddComponent<Menu>();
+            c.popUpVideo = PopUp("PopUpVideo", canvas.transform.Find("PopUps").gameObject).Inactive();
             UI("back", canvas, -400, -850, 160, 120).Btn(c, "Back");
             OrderSheet(canvas);
         }

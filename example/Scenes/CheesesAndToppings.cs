@@ -38,6 +38,14 @@ namespace PizzaHost
             return shapes;
         }
 
+        /// <summary>The collider over the pizza whose pointer-over lets a tap put an item on it.</summary>
+        static void PizzaCollider(GameObject canvas)
+        {
+            GameObject over = UI("pizzaCollider", canvas, 0, 100, 450, 450);
+            over.Box(450, 450);
+            over.AddComponent<puttingToppingsOrCheesesOnPizza>();
+        }
+
         /// <summary>Scene 5: toppings by category, then cheeses, tapped onto the pizza.</summary>
         public static void CheesesAndToppings()
         {
@@ -52,8 +60,7 @@ namespace PizzaHost
             c.shapes = PizzaShapes(tp);
             c.pizzaParent = c.shapes[0];
             c.pizza = c.shapes[0].Child(0).Child(0);
-            UI("pizzaCollider", canvas, 0, 100, 450, 450).Box(450, 450);
-            canvas.transform.Find("pizzaCollider").gameObject.AddComponent<puttingToppingsOrCheesesOnPizza>();
+            PizzaCollider(canvas);
 
             c.categoryBtnsToppings = UI("categoryBtnsToppings", tp, 0, 750, 1000, 150);
             string[] categories = { "meat", "vege", "sea" };
@@ -95,9 +102,7 @@ namespace PizzaHost
             c.TutorialCheeses.Anim("action:3:startCourAgain");
             c.TutorialCheeses.AddComponent<CheeseTutorial>();
 
-            c.PopUpVideo = UI("PopUpVideo", canvas.transform.Find("PopUps").gameObject, 0, 0, 800, 600).Inactive();
-            c.PopUpVideo.Anim();
-            c.PopUpVideo.AddComponent<Menu>();
+            c.PopUpVideo = PopUp("PopUpVideo", canvas.transform.Find("PopUps").gameObject).Inactive();
             UI("forward", canvas, 400, -850, 160, 120).Btn(c, "forward");
             UI("back", canvas, -400, -850, 160, 120).Btn(c, "back");
             OrderSheet(canvas);

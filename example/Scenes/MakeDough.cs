@@ -25,15 +25,17 @@ namespace PizzaHost
             }));
         }
 
-        /// <summary>A table slot: dragged into the bowl, its "action" clip pours (fillBowl) and ends in goBack.</summary>
-        static GameObject TableSlot(string name, GameObject parent, float x, float y)
+        /// <summary>The dough's pour clip: "action" pours (fillBowl) and ends in goBack.</summary>
+        static readonly string[] Pour = { "action:0.1:startSound", "action:0.8:fillBowl", "action:1.2:stopSound", "action:1.5:goBack" };
+
+        /// <summary>A table slot dragged into the bowl; its Animator carries the given pour clip events.</summary>
+        static GameObject TableSlot(string name, GameObject parent, float x, float y, string[] pour)
         {
             GameObject slot = UI(name, parent, x, y, 120, 120);
             slot.Img();
             slot.Audio();
             slot.Box(120, 120);
-            slot.Anim("action:0.1:startSound", "action:0.8:fillBowl", "action:1.2:stopSound", "action:1.5:goBack");
-            slot.GetComponent<Animator>().enabled = false;
+            slot.Anim(pour).enabled = false;
             slot.AddComponent<IngridientDragController>();
             return slot;
         }
@@ -100,7 +102,7 @@ namespace PizzaHost
             c.labelsNamesOnTable = new List<GameObject>();
             for (int i = 0; i < 4; i++)
             {
-                GameObject slot = TableSlot("ingridient" + i, mixing, -400 + 270 * i, 450);
+                GameObject slot = TableSlot("ingridient" + i, mixing, -400 + 270 * i, 450, Pour);
                 GameObject label = Label("label" + i, mixing, -400 + 270 * i, 340);
                 slot.GetComponent<IngridientDragController>().labelName = label;
                 slot.GetComponent<IngridientDragController>().bowl = bowl;

@@ -85,16 +85,10 @@ namespace PizzaHost
             for (int i = 0; i < slotNames.Length; i++)
             {
                 float x = -440 + 220 * i;
-                GameObject slot = UI(slotNames[i], make, x, 450, 120, 120);
-                slot.Img();
-                slot.Audio();
-                slot.Box(120, 120);
-                slot.Anim(pours[i]).enabled = false;
-                IngridientDragController drag = slot.AddComponent<IngridientDragController>();
-                GameObject label = UI("label" + i, make, x, 340, 200, 60);
-                label.Img(Data.Sprite("label"));
-                UI("text", label, 0, 0, 200, 60).Txt();
-                drag.labelName = label;
+                GameObject slot = TableSlot(slotNames[i], make, x, 450, pours[i]);
+                GameObject label = Label("label" + i, make, x, 340);
+                label.SetActive(true);
+                slot.GetComponent<IngridientDragController>().labelName = label;
                 c.ingridientsOnTable.Add(slot);
                 c.labelNames.Add(label);
                 UI("shadow", slot, 0, -50, 120, 20).Img(Data.Sprite("shadow"));
