@@ -176,14 +176,8 @@ namespace UnityEngine
         internal (Vector3 centre, Vector2 half) Box()
         {
             Vector3 s = transform.lossyScale;
-            Vector3 off = transform.rotation.eulerAngles.z == 0 ? new Vector3(offset.x * s.x, offset.y * s.y)
-                : Turn(new Vector3(offset.x * s.x, offset.y * s.y), transform.rotation.eulerAngles.z);
+            Vector3 off = Transform.Turn(new Vector3(offset.x * s.x, offset.y * s.y), transform.worldAngle);
             return (transform.position + off, new Vector2(Math.Abs(Size.x * s.x) / 2, Math.Abs(Size.y * s.y) / 2));
-        }
-        static Vector3 Turn(Vector3 v, float degrees)
-        {
-            double a = degrees * Math.PI / 180.0;
-            return new Vector3((float)(v.x * Math.Cos(a) - v.y * Math.Sin(a)), (float)(v.x * Math.Sin(a) + v.y * Math.Cos(a)));
         }
         internal bool Overlaps(Collider2D other)
         {

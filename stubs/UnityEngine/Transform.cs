@@ -26,7 +26,7 @@ namespace UnityEngine
             }
         }
 
-        static Vector3 Turn(Vector3 v, float degrees)
+        internal static Vector3 Turn(Vector3 v, float degrees)
         {
             double a = degrees * Math.PI / 180.0, c = Math.Cos(a), s = Math.Sin(a);
             return new Vector3((float)(v.x * c - v.y * s), (float)(v.x * s + v.y * c), v.z);
