@@ -36,6 +36,11 @@ public class DoughTests
         Assert.Contains("active=True", Play.Show("Canvas/doughStretching/stretch"));
         Assert.Contains("active=False", Play.Show("Canvas/doughType"));
         Assert.Equal("无酵母", Camera.main.GetComponent<DoughSceneController>().choosenDough.name);
+
+        Play.Run("click Canvas/doughStretching/backBtnStretch", "wait 0.5", "click Canvas/doughMaking/backBtn", "wait 0.5");
+        Assert.Contains("active=True", Play.Show("Canvas/doughType"));
+        Play.Run("click Canvas/doughType/DoughTypes/#1/choose", "wait 1");
+        Assert.Contains("text=\"面粉\"", Play.Show("Canvas/doughMaking/label0/text"));
     }
 
     [Fact]

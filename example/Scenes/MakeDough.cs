@@ -116,6 +116,7 @@ namespace PizzaHost
             c.forwardBtn = UI("forwardBtn", mixing, 400, -850, 160, 120).Inactive();
             c.forwardBtn.Btn(c, "Foward");
             c.backBtn = UI("backBtn", mixing, -400, -850, 160, 120);
+            c.backBtn.Btn(c, "GoToFirstPanel");
             c.Tutorial = UI("IngridientTutorial", mixing, 0, 0, 120, 120);
             c.Tutorial.Img(Data.Sprite("hand")).enabled = false;
             c.Tutorial.AddComponent<IngridientTutorial>();

@@ -170,7 +170,6 @@ namespace UnityEngine
     public class Collider2D : Behaviour
     {
         public Vector2 offset;
-        public bool isTrigger = true;
         internal virtual Vector2 Size => new Vector2(0, 0);
 
         internal (Vector3 centre, Vector2 half) Box()
@@ -210,7 +209,6 @@ namespace UnityEngine
     public class AndroidJavaObject
     {
         public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) => default(T);
         public void CallStatic(string methodName, params object[] args) { }
         public T CallStatic<T>(string methodName, params object[] args) => default(T);
     }

@@ -81,7 +81,6 @@ namespace UnityEngine
     public static class Mathf
     {
         public const float PI = (float)Math.PI;
-        public static float Atan(float f) => (float)Math.Atan(f);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         public static float Clamp01(float v) => v < 0 ? 0 : v > 1 ? 1 : v;
         public static int Max(int a, int b) => Math.Max(a, b);
