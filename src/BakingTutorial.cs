@@ -5,7 +5,7 @@ using UnityEngine.UI;
 using UnityEngine.EventSystems;
 /// <summary>
 /// Hides scene objects while the baking hint animation plays, then replays the hint after an idle
-/// wait; it plays once per enable and stops waiting once baking starts.
+/// wait each time it has been shown; it stops waiting once baking starts.
 /// </summary>
 public class BakingTutorial : MonoBehaviour
 {
@@ -67,6 +67,7 @@ public class BakingTutorial : MonoBehaviour
         GetComponent<Animator>().Play("def");
         // Stops any pending wait before starting a new one, so only one countdown runs at a time.
         StopAllCoroutines();
+        alreadyPlayed = false;
         // StartCoroutine fails on an inactive object, hence the active check.
         if(gameObject.active)StartCoroutine("waitFor7Sec");
 
@@ -76,8 +77,8 @@ public class BakingTutorial : MonoBehaviour
     {
         if (tuorialInThisSceneEnabled)
         {
-            // alreadyPlayed is set by whichever wait runs first and is never cleared here, so
-            // after the one-second wait has run, this seven-second wait plays nothing.
+            // alreadyPlayed is set by whichever wait runs first; ShowElements clears it, so the
+            // hint replays after each seven idle seconds.
             if (!alreadyPlayed)
             {
                 alreadyPlayed = true;
@@ -85,14 +86,14 @@ public class BakingTutorial : MonoBehaviour
 
                 while (counter < 7)
                 {
-                    // Once baking starts, StopAllCoroutines ends this loop together with every
-                    // other coroutine on this object.
+                    // Once baking starts, this loop ends together with every other coroutine on
+                    // this object.
                     if (!bakingStartedStopTutorial)
                     {
                         yield return new WaitForSeconds(1);
                         counter++;
                     }
-                    else StopAllCoroutines();
+                    else { StopAllCoroutines(); yield break; }
                 }
                 // Re-checked after the wait because the scene flag can be switched off during the
                 // countdown.
@@ -117,7 +118,7 @@ public class BakingTutorial : MonoBehaviour
                         yield return new WaitForSeconds(1);
                         counter++;
                     }
-                    else StopAllCoroutines();
+                    else { StopAllCoroutines(); yield break; }
                 }
                 if (tuorialInThisSceneEnabled) GetComponent<Animator>().Play("action");
 

@@ -70,10 +70,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour {
         // Must run before InitTexturesForPizzaShapes2, which replaces pizzaParent with the
         // matching shape; this call reparents the pizzaParent assigned in the Inspector.
         ChangeToBakePanel();
-        // initPizza runs here and again inside InitTexturesForPizzaShapes2 after pizza is
-        // replaced, so toppings and cheeses are instantiated under both pizza objects and eggs are
-        // listed twice.
-        initPizza();
+        // initPizza runs inside InitTexturesForPizzaShapes2, after pizza is replaced.
         InitTexturesForPizzaShapes2();
         temperature = 50;
         // The baking tutorial is shown only the first time this scene is entered.
@@ -142,11 +139,11 @@ public class Baking_Seasoning_SceneController : MonoBehaviour {
 
             Vector2 t = toppingObject.GetComponent<RectTransform>().sizeDelta;
             Vector2 v = topping.OnPizzaSprite.textureRect.size;
-            float newX = 0;
-            float newY = 0;
+            float newX = t.x;
+            float newY = t.y;
             bool change = false;
             // Small sprites are scaled up: width 20 becomes 40 and width 12 becomes 36. Widths
-            // over 32 stay the same.
+            // over 32 keep the prefab's size.
             if (v.x <= 32 && v.x > 16) { 
                 newX = v.x * 2;
                 change = true;
@@ -166,7 +163,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour {
                 change = true;
             }
 
-            // If only one axis is small, the other stays 0, so a 20x64 sprite becomes 40x0.
+            // If only one axis is small, the other keeps the prefab's size.
             if (change) {
                 toppingObject.GetComponent<RectTransform>().sizeDelta = new Vector2(newX, newY);
             }
@@ -226,7 +223,7 @@ public class Baking_Seasoning_SceneController : MonoBehaviour {
         }
         else
         {
-            temperatureBtn.transform.Rotate(0, 0, (temperatureBtn.transform.rotation.z - 60));
+            temperatureBtn.transform.Rotate(0, 0, -60);
             // Temperature goes 50, 100, 150, 200, 250, then back to 50.
             if (temperature < 250)
             {
@@ -329,9 +326,8 @@ public class Baking_Seasoning_SceneController : MonoBehaviour {
 
                             if (!GameMenager.instance.pizza.putSauceOnPizza)
                             {
-                                // The texture uses the normal baked sprite even at this stage;
-                                // only the tint changes to MoreBaked.
-                                Texture2D tex = PaintUtils.ConvertSpriteToTexture2D(pizza_shapesBaked[j]);
+                                // The texture takes the more baked sprite, tinted MoreBaked.
+                                Texture2D tex = PaintUtils.ConvertSpriteToTexture2D(pizza_shapesMoreBaked[j]);
                                 shapes[j].transform.GetChild(0).transform.GetChild(0).gameObject.GetComponent<RawImage>().texture = tex;
                             }
 

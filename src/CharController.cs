@@ -41,10 +41,8 @@ public class CharController : MonoBehaviour
     public Sprite randomFromHappyList()
     {
         System.Random r = new System.Random();
-        // The range is scaled by 12 and then divided back down. With 4 sprites, Next(0,36) yields
-        // 0 to 35; values above 3 are divided by 12, giving 0 to 2, so the last sprite is never
-        // picked by division. A list of one item gives Next(0,0), which is always 0.
-        int kvar = r.Next(0,12*(reactionsHappy.Count-1));
+        // Every sprite is equally likely; Next(0,Count) never yields a value above Count-1.
+        int kvar = r.Next(0,reactionsHappy.Count);
     
         
         if (kvar > reactionsHappy.Count-1) kvar /= 12;
@@ -59,7 +57,7 @@ public class CharController : MonoBehaviour
     {
 
         System.Random r = new System.Random();
-        int kvar = r.Next(0,12*(reactionsUnhappy.Count-1));
+        int kvar = r.Next(0,reactionsUnhappy.Count);
 
         if (kvar > reactionsUnhappy.Count-1) kvar /= 12;
         index=kvar;

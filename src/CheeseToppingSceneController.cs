@@ -223,11 +223,10 @@ public class CheeseToppingSceneController : MonoBehaviour
 
 						Vector2 originVel = toppGO.GetComponent<RectTransform>().sizeDelta;
 						// Small sprites are enlarged. A 20 pixel side becomes 40 and a 10 pixel
-						// side becomes 30. A side above 32 becomes 0 if the other side was scaled,
-						// because x and y start at 0.
+						// side becomes 30. A side above 32 keeps the prefab's size.
 						Vector2 v = currentTopping.OnPizzaSprite.textureRect.size;
-						float x = 0;
-						float y=0;
+						float x = originVel.x;
+						float y=originVel.y;
 						bool changed = false;
 						if (v.x <= 32 && v.x > 16)
                         {
@@ -349,9 +348,9 @@ public class CheeseToppingSceneController : MonoBehaviour
 			{
 				Destroy(child.gameObject);
 			}
-			// The toppings are cleared before the rebuild call, so only the cheese list is redrawn
+			// The cheeses are cleared before the rebuild call, so only the toppings are redrawn
 			// here.
-			GameMenager.instance.pizza.toppings = new List<Topping>();
+			GameMenager.instance.pizza.cheeses = new List<Cheese>();
 			initToppingsIfBackFromBakeScene();
 			ChangeToToppingsPanel();
 		}
@@ -523,8 +522,8 @@ public class CheeseToppingSceneController : MonoBehaviour
 
 			Vector2 originVel = toppGO.GetComponent<RectTransform>().sizeDelta;
 			Vector2 v = t.OnPizzaSprite.textureRect.size;
-			float x = 0;
-			float y = 0;
+			float x = originVel.x;
+			float y = originVel.y;
 			bool changed = false;
 			if (v.x <= 32 && v.x > 16)
 			{

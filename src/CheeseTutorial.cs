@@ -31,6 +31,7 @@ public class CheeseTutorial : MonoBehaviour
     public void startCourAgain()
     {
         StopAllCoroutines();
+        counter = 0;
         GetComponent<Animator>().Play("df");
 
         // StartCoroutine fails on an inactive object, hence the active check.

@@ -30,8 +30,9 @@ public class CuttingTutorial : MonoBehaviour
         this.transform.position = point1.transform.position;
         // Moving to the last sibling draws the hand above every other child of the same parent.
         this.transform.SetSiblingIndex(this.transform.parent.childCount - 1);
-        // Coroutines cannot start on an inactive object, so the hint only begins once the object
-        // is active.
+        // Only one wait runs at a time. Coroutines cannot start on an inactive object, so the hint
+        // only begins once the object is active.
+        StopAllCoroutines();
         if(this.gameObject.active)
             StartCoroutine("waitFor7sec");
     }

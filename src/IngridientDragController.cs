@@ -310,15 +310,15 @@ public class IngridientDragController : MonoBehaviour, IDragHandler, IEndDragHan
                 // the rest of the loop the item sits on the bowl's child 1, which must exist.
                 transform.position = Vector3.Lerp(startPos, bowl.transform.GetChild(1).transform.position, moveTime * 3);
             }
+
+            // Shows the circling colliders only after the shaker has arrived, so sprinkling cannot
+            // begin early; a tap while it moves or returns does nothing.
+            foreach (GameObject ob in GetComponent<SaltAndPepperController>().collidersForCircling)
+                ob.GetComponent<Image>().enabled = true;
+
+            GetComponent<SaltAndPepperController>().onRightPlaceForUse = true;
+            Camera.main.GetComponent<SauceSceneCotroller>().Tutorial.GetComponent<IngridientTutorial>().counter = 6;
         }
-
-        // Shows the circling colliders only after the shaker has arrived, so sprinkling cannot
-        // begin early.
-        foreach (GameObject ob in GetComponent<SaltAndPepperController>().collidersForCircling)
-            ob.GetComponent<Image>().enabled = true;
-
-        GetComponent<SaltAndPepperController>().onRightPlaceForUse = true;
-        Camera.main.GetComponent<SauceSceneCotroller>().Tutorial.GetComponent<IngridientTutorial>().counter = 6;
     }
 
     public void salt_pepper_finished()

@@ -178,10 +178,12 @@ public class IngridientTutorial : MonoBehaviour
         SaltAndPepperController sApC = Camera.main.GetComponent<SauceSceneCotroller>().ingridientsOnTable[Camera.main.GetComponent<SauceSceneCotroller>().indexOfIngridient].GetComponent<SaltAndPepperController>();
         SauceSceneCotroller sSceneC = Camera.main.GetComponent<SauceSceneCotroller>();
         if(sSceneC.ingridientsOnTable[sSceneC.indexOfIngridient].GetComponent<SaltAndPepperController>().collidersForCircling.Count!=0)
+        {
             transform.position = sSceneC.ingridientsOnTable[sSceneC.indexOfIngridient].GetComponent<SaltAndPepperController>().collidersForCircling[0].transform.position;
 
-        image.enabled = true;
-        StartCoroutine(startDragSaltPepper(sApC));
+            image.enabled = true;
+            StartCoroutine(startDragSaltPepper(sApC));
+        }
 
     }
 
@@ -407,6 +409,7 @@ public class IngridientTutorial : MonoBehaviour
                 StopAllCoroutines();
                 if(gameObject.active)
                     StartCoroutine("waitFor7sec");
+                counter = 6;
                 
                 // Reads the previous ingredient, so indexOfIngridient must be at least 1 here.
                 // When the previous one was salt or pepper, the 7-second wait is replaced by the
@@ -420,7 +423,6 @@ public class IngridientTutorial : MonoBehaviour
                     }
                         
                 }
-                counter = 6;
                 
             }
             

@@ -176,10 +176,10 @@ public class Knife : MonoBehaviour,IDragHandler,IEndDragHandler,IBeginDragHandle
                         //Nova pocetna pozicija
                         startPosition = objForCutScript.points[objForCutScript.index].p2.transform.position;
 
-                        //Sledeca pozicija
-                        objForCutScript.index++;
                         //Uslov da se ne sece dve tacke zajedno
                         objForCutScript.points[objForCutScript.index].cutted = true;
+                        //Sledeca pozicija
+                        objForCutScript.index++;
                         // The knife is parented to the next line's p1 while it moves, and
                         // SetToNextStartPoint temporarily restores the parent one level up.
                         transform.SetParent(objForCutScript.points[objForCutScript.index].p1.transform);
@@ -263,8 +263,8 @@ public class Knife : MonoBehaviour,IDragHandler,IEndDragHandler,IBeginDragHandle
         TutorialCut.GetComponent<UnityEngine.UI.Image>().enabled = false;
         TutorialCut.active = true;
 
-        // The cut hint always points at the ingredient's first line, whichever line is current.
-        TutorialCut.GetComponent<CuttingTutorial>().ChangePoints(forCut.GetComponent<ObjForCutting>().points[0].p1,forCut.GetComponent<ObjForCutting>().points[0].p2);
+        // The cut hint points at the current line.
+        TutorialCut.GetComponent<CuttingTutorial>().ChangePoints(forCut.GetComponent<ObjForCutting>().points[objForCutScript.index].p1,forCut.GetComponent<ObjForCutting>().points[objForCutScript.index].p2);
     }
     
     IEnumerator SetToKnifeStandPoint()

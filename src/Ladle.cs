@@ -229,6 +229,8 @@ public class Ladle : MonoBehaviour, IDragHandler, IEndDragHandler, IBeginDragHan
 
     public void OnBeginDrag(PointerEventData eventData)
     {
+        // A new drag ends the return to startPos.
+        StopCoroutine("setRollOnStartPos");
         // Last sibling draws on top of the other UI objects, so the dragged ladle stays visible
         // above the bowl.
         transform.SetSiblingIndex(transform.parent.childCount - 1);

@@ -211,9 +211,9 @@ public class MenuManager : MonoBehaviour
         //play out animation
         menu.GetComponent<Menu>().IsOpen = false;
         // The object stays active for 1.2 s so the closing animation can finish before it is
-        // switched off.
+        // switched off, unless it was shown again meanwhile.
         yield return new WaitForSeconds((1.2f));
-        menu.SetActive(false);
+        if (!menu.GetComponent<Menu>().IsOpen) menu.SetActive(false);
     }
 
     public void ShowMessage(string message)

@@ -96,6 +96,7 @@ public class bowlWithSaucePaint : MonoBehaviour,
 
     public void OnBeginDrag(PointerEventData eventData)
     {
+        StopCoroutine("putBowlWithSauceBack");
         Camera.main.GetComponent<PaintSauceSceneController>().tutorial.active = false;
     }
 

@@ -72,5 +72,7 @@ public class BakeTests
         Assert.Contains("active=False", Play.Show("Canvas/panelBaking/oven/lamp"));
         Play.Run("wait 3");
         Assert.Contains("active=True", Play.Show("Canvas/panelBaking/oven/lamp"));
+        Play.Run("wait 7.5");
+        Assert.Contains("active=False", Play.Show("Canvas/panelBaking/oven/lamp"));
     }
 }

@@ -32,6 +32,8 @@ public class DeliverTests
         Assert.Contains("sprite=" + face, Play.Show("Canvas/dialogCloud/picture"));
         string line = Play.Show("Canvas/dialogCloud/text");
         Assert.Contains(wrong ? customer.reactionsUnhappytxt : customer.reactionsHappytxt, t => line.Contains(t));
+        var faces = Enumerable.Range(0, 300).Select(i => wrong ? customer.randomFromUnHappyList() : customer.randomFromHappyList()).ToList();
+        Assert.All(wrong ? customer.reactionsUnhappy : customer.reactionsHappy, face => Assert.True(faces.Count(f => f == face) > 50));
 
         Play.Run("wait 7", "click Canvas/TakeAnotherOrderBtn", "wait 4");
         Assert.Equal("MainScene", Engine.SceneName);

@@ -19,8 +19,12 @@ public class SauceTests
         ToSauce();
         Play.Run("click Canvas/MakeSauce/tomato", "wait 0.5");
         Assert.Contains("active=True", Play.Show("Canvas/PanelCut"));
-        Play.Run("wait 1.5", Play.Knife, "wait 1.5");
-        Assert.Equal(1, Play.Find("Canvas/PanelCut").GetComponent<ObjForCutting>().index);
+        Play.Run("wait 5.5");
+        Assert.Contains("image=hidden", Play.Show("Canvas/PanelCut/CutTutorial"));
+        Play.Run(Play.Knife, "wait 1.5");
+        ObjForCutting cut = Play.Find("Canvas/PanelCut").GetComponent<ObjForCutting>();
+        Assert.Equal(1, cut.index);
+        Assert.Equal(cut.points[1].p1.transform.position, Play.Find("Canvas/PanelCut/CutTutorial").transform.position);
         Play.Run(Play.Knife, "wait 4.5");
         Assert.Equal(1, Sauce.indexForCut);
         Play.Run(Play.Knife, "wait 1.5", Play.Knife, "wait 4.5");
@@ -32,14 +36,18 @@ public class SauceTests
         Assert.Contains("active=True", Play.Show("Canvas/MakeSauce/bowl/TomatosInBowl/pieces/piece4"));
 
         Play.Run("click Canvas/MakeSauce/garlic", "wait 2", Play.Knife, "wait 3",
-            "drag Canvas/MakeSauce/garlic Canvas/MakeSauce/bowl", "wait 5", "click Canvas/MakeSauce/salt", "wait 1.2");
+            "drag Canvas/MakeSauce/garlic Canvas/MakeSauce/bowl", "wait 5", "click Canvas/MakeSauce/salt", "click Canvas/MakeSauce/salt");
+        Assert.Contains("image=hidden", Play.Show("Canvas/MakeSauce/salt/marker0"));
+        Play.Run("wait 1.2");
         Assert.Contains("image=shown", Play.Show("Canvas/MakeSauce/salt/marker0"));
         Play.Run(Play.Circle(2), "wait 2");
         Assert.Equal(3, Sauce.indexOfIngridient);
         Assert.Contains("active=False", Play.Show("Canvas/MakeSauce/salt/marker0"));
 
         Play.Run("drag Canvas/MakeSauce/oregano Canvas/MakeSauce/bowl", "wait 5", "drag Canvas/MakeSauce/slotOil Canvas/MakeSauce/bowl", "wait 5",
-            "drag Canvas/MakeSauce/ladle Canvas/MakeSauce/bowl Canvas/MakeSauce/bowl@40,0 520", "wait 2.5");
+            "drag Canvas/MakeSauce/ladle Canvas/MakeSauce/ladle@-100,0 5", "drag Canvas/MakeSauce/ladle 300,700 5");
+        Assert.Equal(new Vector3(-240, -260, 0), Play.Find("Canvas/MakeSauce/ladle").transform.position);
+        Play.Run("drag Canvas/MakeSauce/ladle Canvas/MakeSauce/bowl Canvas/MakeSauce/bowl@40,0 520", "wait 2.5");
         Assert.Contains("value=1", Play.Show("Canvas/MakeSauce/slider"));
         Play.Run("click Canvas/MakeSauce/forwardBtnFinishedSauce", "wait 2.5");
         Assert.Equal("PaintWithSauce", Engine.SceneName);

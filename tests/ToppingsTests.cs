@@ -39,15 +39,26 @@ public class ToppingsTests
         Assert.Equal(1.4f, Play.Find("Canvas/panelBaking/circle/mask/pizza/#6").transform.localScale.x);
     }
 
+    static Vector2 Size(string path) => ((RectTransform)Play.Find(path).transform).sizeDelta;
+
     [Fact]
     public void BackFromTheCheesesReturnsToToppingsAndBackFromBakingRebuildsThem()
     {
         ToToppings();
+        Play.Run("click Canvas/toppingsPanel/categoryBtnsToppings/vege", "click Canvas/toppingsPanel/vegeParent/scrollVege/#1", Play.TapPizza);
+        Assert.Equal(new Vector2(48, 48), Size(Pizza + "/#0"));
+        Play.Run("click Canvas/forward", "click Canvas/cheesesPanel/cheesesHolder/cheese0", Play.TapPizza, "click Canvas/back");
+        Assert.Equal("青椒", GameMenager.instance.pizza.toppings.Single().name);
+        Assert.Empty(GameMenager.instance.pizza.cheeses);
+        Assert.Equal(1, Play.Find(Pizza).transform.childCount);
+        Assert.Equal(new Vector2(48, 48), Size(Pizza + "/#0"));
+
         Play.Toppings(new[] { "虾" }, new[] { "马苏里拉" });
+        Assert.Equal(new Vector2(48, 48), Size("Canvas/panelBaking/circle/mask/pizza/#0"));
         Play.Run("click Canvas/back", "wait 0.5");
         Assert.Equal("CheesesAndToppings", Engine.SceneName);
         Assert.Contains("active=True", Play.Show("Canvas/cheesesPanel"));
-        Assert.Equal(1, Play.Find("Canvas/cheesesPanel/circle/mask/pizza").transform.childCount);
+        Assert.Equal(2, Play.Find("Canvas/cheesesPanel/circle/mask/pizza").transform.childCount);
         Assert.Empty(GameMenager.instance.pizza.cheeses);
 
         Play.Run("click Canvas/back");

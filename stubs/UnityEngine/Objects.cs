@@ -144,7 +144,14 @@ namespace UnityEngine
             MethodInfo m = Runtime.FindMethod(GetType(), methodName);
             if (m == null) { Debug.Log("Coroutine '" + methodName + "' couldn't be started!"); return null; }
             var routine = (IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value });
-            return StartCoroutine(routine);
+            Coroutine co = StartCoroutine(routine);
+            if (co != null) co.method = methodName;
+            return co;
+        }
+        public void StopCoroutine(string methodName)
+        {
+            foreach (var c in coroutines) if (c.method == methodName) c.done = true;
+            coroutines.RemoveAll(c => c.method == methodName);
         }
         public void StopAllCoroutines()
         {
@@ -166,6 +173,7 @@ namespace UnityEngine
     public sealed class Coroutine
     {
         internal IEnumerator routine;
+        internal string method;
         internal MonoBehaviour owner;
         internal Coroutine waitFor;
         internal float resumeTime;
